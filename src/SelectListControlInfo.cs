@@ -20,10 +20,7 @@ namespace SelectListControl
 
         public string Thumbnail { get { return "SelectList"; } }
 
-        /// <summary>
-        /// Loads the "ImageControl" thumbnail texture, not the one named by Thumbnail.
-        /// </summary>
-        public Texture2D ThumbnailTexture { get { return ResourceLoader.GetThumbnail("ImageControl"); } }
+        public Texture2D ThumbnailTexture { get { return ResourceLoader.GetThumbnail(Thumbnail); } }
         public string Tooltip { get { return "选择列表控件"; } }
         public string ControlName { get { return "选择列表"; } }
     }
