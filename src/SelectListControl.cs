@@ -99,8 +99,7 @@ namespace SelectListControl
         /// </summary>
         void OnAddItem(GameObject go)
         {
-            var com = go.GetComponentsInChildren<Common._3dpControl.Control>();
-            foreach (var control in com)
+            foreach (var control in go.GetComponentsInChildren<Common._3dpControl.Control>())
             {
                 UnityEngine.Object.DestroyImmediate(control);
             }

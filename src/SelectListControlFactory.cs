@@ -16,10 +16,7 @@ namespace SelectListControl
     {
         public Common._3dpControl.IControl Create()
         {
-            SelectListCreator creater = new SelectListCreator();
-            GameObject go = creater.Create();
-
-            return Mount(go);
+            return Mount(new SelectListCreator().Create());
         }
 
         /// <summary>
