@@ -44,7 +44,7 @@ namespace SelectListControl
             var font = _fontManager.GetFont(fontName);
             // Unity's bool conversion skips fonts that are missing or destroyed, so an unknown
             // name keeps the old font.
-            if ((bool)font) _selectList.TemplateItem.Font = font;
+            if (font) _selectList.TemplateItem.Font = font;
         }
 
         public void OnSizeChanged(Vector2 size)
