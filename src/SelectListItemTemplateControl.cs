@@ -69,9 +69,9 @@ namespace SelectListControl
         /// <summary>
         /// Normal is not handled here; it comes in through OnNormalChanged instead.
         /// </summary>
-        public void OnSpriteChanged(Sprite sprite, TranstionStaus staus)
+        public void OnSpriteChanged(Sprite sprite, TranstionStaus status)
         {
-            switch (staus)
+            switch (status)
             {
                 case TranstionStaus.Highlighted:
                     _selectList.TemplateItem.HighlightedSprite = sprite;
@@ -89,9 +89,9 @@ namespace SelectListControl
         /// Colours are passed through the template item's events instead of being set directly; a
         /// missing listener is skipped.
         /// </summary>
-        private void OnColorChanged(Color color, TranstionStaus staus)
+        private void OnColorChanged(Color color, TranstionStaus status)
         {
-            switch (staus)
+            switch (status)
             {
                 case TranstionStaus.Normal:
                     _selectList.TemplateItem.OnNormalColorChanged?.Invoke(color);
